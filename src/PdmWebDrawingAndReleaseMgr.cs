@@ -1,0 +1,43 @@
+using Briteza.Base.Object;
+using Briteza.Base.CommonDataInfo;
+using Briteza.Base.WebService;
+using Briteza.Base.WebServiceMgr;
+using Briteza.Pdm.Global;
+using Briteza.Base.Global;
+using Executive = Briteza.Base.DataHandler.Executive;
+
+namespace Briteza.Pdm.WebServiceMgr
+{
+	public class PdmWebDrawingAndReleaseMgr
+	{
+        BritezaObject m_currentRole;
+
+        //公开构造
+        public PdmWebDrawingAndReleaseMgr(BritezaObject _role)
+        {
+            m_currentRole = _role;
+        }
+
+        /// <summary>
+        /// Generic call for drawing and release. It shares the "DrawingAndDocument" group with the
+        /// scheduled dispatch calls, and the stored role goes unused.
+        /// </summary>
+        public BritezaGraph DrawingAndRelease(BritezaGraph _jgraph, string _interface)
+        {
+            WebParamCreator pc = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
+
+            pc.AddString("fun", _interface);
+            pc.AddSerializeableObject("graph", _jgraph);
+
+            string strJson = pc.ToJson();
+
+            BritezaGraph result = AppInvoke.Instance.POSTMiddleModel<BritezaGraph>(
+                "Briteza.Web.Pdm.dll",
+                "Briteza.Web.Pdm.Invoke", 
+                "DrawingAndDocument",
+                strJson);
+
+            return result;
+        }
+	}
+}
