@@ -24,7 +24,7 @@ namespace Briteza.Pdm.WebServiceMgr
             // The configuration comes back as JSON text and is deserialized here. A missing or
             // empty configuration can deserialize to null.
             BritezaGraphNode node = JsonConvert.DeserializeObject<BritezaGraphNode>
-                (new WebCommonMgr(BritezaBaseLoginInfo.m_objCurUseRole).ConfigGet(BritezaPdmConstants.DRS_INTEGRATION_CONFIGURATION_FILE));
+                (SysWebCommonModulesMgr.ConfigGet(BritezaPdmConstants.DRS_INTEGRATION_CONFIGURATION_FILE));
 
             // Callers always get a node, never null, so they can edit and save a fresh
             // configuration without checking first.
@@ -45,7 +45,7 @@ namespace Briteza.Pdm.WebServiceMgr
             // The whole node is serialized and saved in full. Any part a caller drops from the
             // node is lost on save.
             string content = JsonConvert.SerializeObject(_cfgNode);
-            new WebCommonMgr(BritezaBaseLoginInfo.m_objCurUseRole).ConfigSave(BritezaPdmConstants.DRS_INTEGRATION_CONFIGURATION_FILE, content);
+            SysWebCommonModulesMgr.ConfigSave(BritezaPdmConstants.DRS_INTEGRATION_CONFIGURATION_FILE, content);
         }
 
 
