@@ -26,7 +26,7 @@ namespace MiddleTier
 
         private bool TryHandle(Request _r, (string kind, string type) _info, out object _objAnswer)
         {
-            string strFun = _r.fun ?? "";
+            string strFun = _r.fun;
             _objAnswer = null;
             switch (strFun)
             {
@@ -92,7 +92,7 @@ namespace MiddleTier
                     return true;
                 case "MatchRuleNameFindRule_Batch":
                     _objAnswer = (_r.Read<List<string>>("MatchRuleNames") ?? new List<string>()).Distinct()
-                        .Where(n => Named(n).Count > 0).ToDictionary(n => n, n => Named(n)[0]);
+                        .Select(n => (name: n, rule: Named(n).FirstOrDefault())).Where(x => x.rule != null).ToDictionary(x => x.name, x => x.rule);
                     return true;
                 case "MatchCodeSingle":
                     _objAnswer = _r.parent == null ? new List<BritezaObject>() : m_store.Match(_r.parent.type, _r.parent);
@@ -219,11 +219,19 @@ namespace MiddleTier
             return _objQuery != null && (string.IsNullOrEmpty(_objQuery.type) || _obj.type == _objQuery.type) && Store.Holds(_obj, _objQuery);
         }
 
-        private List<BritezaObject> Named(string _strName)
+        /// <summary>
+        /// Saved objects of any type whose prop has the value.
+        /// </summary>
+        private List<BritezaObject> WithProp(string _strProp, string _strValue)
         {
             BritezaObject objSample = new BritezaObject();
-            objSample.SetPropVal("Name", _strName);
+            objSample.SetPropVal(_strProp, _strValue);
             return m_store.Match(null, objSample);
+        }
+
+        private List<BritezaObject> Named(string _strName)
+        {
+            return WithProp("Name", _strName);
         }
 
         private string FlowCodeRequire(Request _r)
@@ -308,9 +316,7 @@ namespace MiddleTier
         /// </summary>
         private BritezaObject CodeType(BritezaObject _objData)
         {
-            BritezaObject objSample = new BritezaObject();
-            objSample.SetPropVal(BritezaMcsConstants.PROP_CODETYPE_MDMCLASS, _objData.type);
-            return m_store.Match(null, objSample).FirstOrDefault();
+            return WithProp(BritezaMcsConstants.PROP_CODETYPE_MDMCLASS, _objData.type).FirstOrDefault();
         }
 
         private BritezaGraphNode CodeApply(BritezaObject _objData)
@@ -364,7 +370,8 @@ namespace MiddleTier
         private List<BritezaGraphNode> CheckedOut(Request _r, string _strType)
         {
             List<BritezaGraphNode> lstNode = new List<BritezaGraphNode>();
-            foreach ((string name, string value) kept in m_store.AllKept("Checkout").Where(k => k.value.Split('\n')[0] == RoleKey(_r.role)))
+            string strRoleKey = RoleKey(_r.role);
+            foreach ((string name, string value) kept in m_store.AllKept("Checkout").Where(k => k.value.Split('\n')[0] == strRoleKey))
             {
                 BritezaObject objDoc = m_store.Load(long.Parse(kept.name));
                 if (objDoc != null && (_strType == null || objDoc.type == _strType))

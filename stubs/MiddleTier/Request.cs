@@ -30,7 +30,7 @@ namespace MiddleTier
         public Request(JObject _json, Store _store)
         {
             json = _json;
-            fun = (string)_json["fun"];
+            fun = (string)_json["fun"] ?? "";
             role = Read<BritezaObject>("role");
             if (role == null || role.type == null)
             {

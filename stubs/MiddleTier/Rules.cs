@@ -37,11 +37,11 @@ namespace MiddleTier
         public object Handle(Request _r)
         {
             (string kind, string type) info;
-            if (!m_dctFun.TryGetValue(_r.fun ?? "", out info))
+            if (!m_dctFun.TryGetValue(_r.fun, out info))
             {
                 info = ("Graph", null);
             }
-            bool bWrite = !IsRead(_r.fun ?? "");
+            bool bWrite = !IsRead(_r.fun);
             if (bWrite)
             {
                 _r.carried.ForEach(m_store.Save);
@@ -61,7 +61,7 @@ namespace MiddleTier
 
         private object Generic(Request _r, (string kind, string type) _info, bool _bWrite)
         {
-            string strFun = _r.fun ?? "";
+            string strFun = _r.fun;
             bool bReverse = strFun.Contains("Being");
             List<BritezaObject> lstObj = _r.objects;
             object objShape = _r.shape;
