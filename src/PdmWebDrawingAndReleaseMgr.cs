@@ -20,11 +20,11 @@ namespace Briteza.Pdm.WebServiceMgr
 
         /// <summary>
         /// Generic call for drawing and release. It shares the "DrawingAndDocument" group with the
-        /// scheduled dispatch calls, and the stored role goes unused.
+        /// scheduled dispatch calls, under the stored role.
         /// </summary>
         public BritezaGraph DrawingAndRelease(BritezaGraph _jgraph, string _interface)
         {
-            WebParamCreator pc = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
+            WebParamCreator pc = new WebParamCreator(m_currentRole);
 
             pc.AddString("fun", _interface);
             pc.AddSerializeableObject("graph", _jgraph);

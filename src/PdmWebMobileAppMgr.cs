@@ -21,11 +21,11 @@ namespace Briteza.Pdm.WebServiceMgr
 
         /// <summary>
         /// Generic mobile-app call. It follows the same pattern as WorkFlow but is routed to the
-        /// "MobileApp" group, and it also ignores m_currentRole.
+        /// "MobileApp" group, under m_currentRole.
         /// </summary>
         public BritezaGraph MobileApp(BritezaGraph _jgraph, string _interface)
         {
-            WebParamCreator pc = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
+            WebParamCreator pc = new WebParamCreator(m_currentRole);
 
             pc.AddString("fun", _interface);
             pc.AddSerializeableObject("graph", _jgraph);

@@ -21,12 +21,11 @@ namespace Briteza.Pdm.WebServiceMgr
 
         /// <summary>
         /// Generic workflow call: the caller picks the server function through _interface and
-        /// passes a graph. The stored role is not used; the request goes out under the static login
-        /// role.
+        /// passes a graph. The request goes out under the role given to the constructor.
         /// </summary>
         public BritezaGraph WorkFlow(BritezaGraph _jgraph, string _interface)
         {
-            WebParamCreator pc = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
+            WebParamCreator pc = new WebParamCreator(m_currentRole);
             
             pc.AddString("fun", _interface);
             pc.AddSerializeableObject("graph", _jgraph);

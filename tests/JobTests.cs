@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Briteza.Base.CommonDataInfo;
 using Briteza.Base.Object;
 using Briteza.Pdm.Global;
 using Briteza.Pdm.WebServiceMgr;
@@ -452,11 +453,14 @@ namespace Briteza.Pdm.WebServiceMgr.Tests
         [Fact]
         public void WorkflowMobileAppAndRelease()
         {
+            // Logged out: each request must go out under the role handed to the manager.
+            BritezaBaseLoginInfo.m_objCurUseRole = null;
+            BritezaObject designer = Obj("SysRole", "Designer");
             Func<BritezaGraph, string, BritezaGraph>[] calls =
             {
-                new PdmWebWorkFlowMgr(null).WorkFlow,
-                new PdmWebMobileAppMgr(null).MobileApp,
-                new PdmWebDrawingAndReleaseMgr(null).DrawingAndRelease,
+                new PdmWebWorkFlowMgr(designer).WorkFlow,
+                new PdmWebMobileAppMgr(designer).MobileApp,
+                new PdmWebDrawingAndReleaseMgr(designer).DrawingAndRelease,
             };
             foreach (Func<BritezaGraph, string, BritezaGraph> call in calls)
             {
