@@ -243,9 +243,7 @@ namespace Briteza.Pdm.WebServiceMgr
             WebParamCreator pc = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
 
             pc.AddString("fun", PdmMiddleInterface.CodeQueryEx);
-            // The id is cast to int, so a code type id beyond the int range would not be sent
-            // intact.
-            pc.AddInt("codeTypeID", (int)_objCodeType.id);
+            pc.AddLong("codeTypeID", _objCodeType.id);
             // The filterProps and filterValues lists are sent separately. The server presumably
             // pairs them by position, so keep them the same length and order.
             pc.AddStringList("filterProps", filterProps);

@@ -340,7 +340,7 @@ namespace Briteza.Pdm.WebServiceMgr.Tests
         [Fact]
         public void CodeTool()
         {
-            BritezaObject codeType = Obj("McsCodeType", "MAT", 9201);
+            BritezaObject codeType = Obj("McsCodeType", "MAT", 5000009201);
             codeType.SetPropVal(BritezaMcsConstants.PROP_CODETYPE_MDMCLASS, "MdmMaterial");
             WebInsertObjectMgr.InsertObject(new List<BritezaObject> { codeType });
             Assert.Equal(new[] { "MAT" }, Names(McsWebCodeToolMgr.CodeTypeQueryForUse()));
