@@ -320,12 +320,13 @@ namespace Briteza.Pdm.WebServiceMgr.Tests
             WebInsertObjectMgr.InsertObject(new List<BritezaObject> { signer, doc });
             List<KeyValuePair<string, string>> items = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("图纸签名", "设计") };
 
-            Assert.Single(PdmWebESignatureMgr.SignatureWrite(doc.id, doc.type, signer.id, "2026-12-14", items, true, "ok"));
+            Assert.Single(PdmWebESignatureMgr.SignatureWrite(doc.id, doc.type, signer.id, "2026-12-14T10:30:00", items, true, "ok"));
             byte[] served = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "files", "blank.png"));
             foreach (IList<BritezaObject> records in new[] { PdmWebESignatureMgr.SignatureRead(doc.id, doc.type), PdmWebESignatureMgr.DocumentSignatureRead(doc.id, doc.type) })
             {
                 BritezaObject record = Assert.Single(records);
                 Assert.Equal(signer.id.ToString(), record.GetPropVal("SignPersonID"));
+                Assert.Equal("2026-12-14T10:30:00", record.GetPropVal("SignTime"));
                 Assert.Equal(served, File.ReadAllBytes(record.GetPropVal(BritezaPdmConstants.PROP_SIGNATURE_SIGNPICTURE_PATHFILE)));
             }
             Assert.True(PdmWebESignatureMgr.SignatureEmpInfo(doc.id, doc.type, items));

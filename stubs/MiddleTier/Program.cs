@@ -79,7 +79,7 @@ namespace MiddleTier
                     object objAnswer;
                     lock (m_lock)
                     {
-                        objAnswer = m_rules.Handle(new Request(JObject.Parse(strJson), m_store));
+                        objAnswer = m_rules.Handle(new Request(JsonConvert.DeserializeObject<JObject>(strJson, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None }), m_store));
                     }
                     arrBody = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(objAnswer));
                 }
