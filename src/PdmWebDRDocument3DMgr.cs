@@ -140,24 +140,21 @@ namespace Briteza.Pdm.WebServiceMgr
 			var strParam = objWebParamCreator.ToJson();
 			return AppInvoke.Instance.POSTMiddleModel<BritezaObject>("Briteza.Web.Pdm.dll", "Briteza.Web.Pdm.Invoke", "DrawingAndDocument", strParam);
 		}
-		/// <summary>
-		/// Despite the "_lst" prefix, this parameter is a single long, not a list.
-		/// </summary>
-		public static IList<BritezaGraphNode> Document3DGetPostRev(long _lstDocRevID)
+		public static IList<BritezaGraphNode> Document3DGetPostRev(long _docRevID)
 		{
 			WebParamCreator objWebParamCreator = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
 			objWebParamCreator.AddString("fun", "Document3DGetPostRev");
 			// The single revision ID goes under "docid" here, just as in the other revision
 			// getters.
-			objWebParamCreator.AddLong("docid", _lstDocRevID);
+			objWebParamCreator.AddLong("docid", _docRevID);
 			var strParam = objWebParamCreator.ToJson();
 			return AppInvoke.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll", "Briteza.Web.Pdm.Invoke", "DrawingAndDocument", strParam);
 		}
-		public static IList<BritezaGraphNode> Document3DGetAllItr(long _lstDocRevID)
+		public static IList<BritezaGraphNode> Document3DGetAllItr(long _docRevID)
 		{
 			WebParamCreator objWebParamCreator = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
 			objWebParamCreator.AddString("fun", "Document3DGetAllItr");
-			objWebParamCreator.AddLong("docid", _lstDocRevID);
+			objWebParamCreator.AddLong("docid", _docRevID);
 			var strParam = objWebParamCreator.ToJson();
 			return AppInvoke.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll", "Briteza.Web.Pdm.Invoke", "DrawingAndDocument", strParam);
 		}

@@ -225,13 +225,12 @@ namespace Briteza.Pdm.WebServiceMgr
 
         }
 
-        public static IList<BritezaGraphNode> DocumentCappGetPostRev(long _lstDocRevID)
+        public static IList<BritezaGraphNode> DocumentCappGetPostRev(long _docRevID)
         {
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappGetPostRev");
-            // The single id is sent under "docid", the same key the other revision lookups use.
-            // The parameter is one long despite its list-style name.
-            webParam.AddLong("docid", _lstDocRevID);
+            // The revision id is sent under "docid", the same key the other revision lookups use.
+            webParam.AddLong("docid", _docRevID);
             string sParam1 = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll",
@@ -240,13 +239,12 @@ namespace Briteza.Pdm.WebServiceMgr
                                                                    sParam1);
         }
 
-        public static IList<BritezaGraphNode> DocumentCappGetAllItr(long _lstDocRevID)
+        public static IList<BritezaGraphNode> DocumentCappGetAllItr(long _docRevID)
         {
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappGetAllItr");
-            // Like the other revision queries, this one sends the revision id as "docid". The
-            // server receives a single id here, never a list.
-            webParam.AddLong("docid", _lstDocRevID);
+            // Like the other revision queries, this one sends the revision id as "docid".
+            webParam.AddLong("docid", _docRevID);
             string sParam1 = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll",

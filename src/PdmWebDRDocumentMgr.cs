@@ -343,16 +343,15 @@ namespace Briteza.Pdm.WebServiceMgr
         /// <summary>
         /// 获取后续版次(孩子+孙子+赋孙子...)
         /// </summary>
-        /// <param name="_lstDocRevID"></param>
+        /// <param name="_docRevID"></param>
         /// <returns>后续版次</returns>
-        public static IList<BritezaGraphNode> DocumentGetPostRev(long _lstDocRevID)
+        public static IList<BritezaGraphNode> DocumentGetPostRev(long _docRevID)
         {
-            // The parameter name has a list prefix, but it is one long value, sent under "docid"
-            // like the other revision lookups.
+            // The revision id is sent under "docid" like the other revision lookups.
             WebParamCreator WebParamCreator = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
 
             WebParamCreator.AddString("fun", "DocumentGetPostRev");
-            WebParamCreator.AddLong("docid", _lstDocRevID);
+            WebParamCreator.AddLong("docid", _docRevID);
 
             String strParam = WebParamCreator.ToJson();
 
@@ -366,16 +365,16 @@ namespace Briteza.Pdm.WebServiceMgr
         /// <summary>
         /// 获取所有迭代
         /// </summary>
-        /// <param name="_lstDocRevID"></param>
+        /// <param name="_docRevID"></param>
         /// <returns></returns>
-        public static IList<BritezaGraphNode> DocumentGetAllItr(long _lstDocRevID)
+        public static IList<BritezaGraphNode> DocumentGetAllItr(long _docRevID)
         {
             // One long ID, sent under "docid". The result is a list of graph nodes for the
             // iterations.
             WebParamCreator WebParamCreator = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
 
             WebParamCreator.AddString("fun", "DocumentGetAllItr");
-            WebParamCreator.AddLong("docid", _lstDocRevID);
+            WebParamCreator.AddLong("docid", _docRevID);
 
             String strParam = WebParamCreator.ToJson();
 

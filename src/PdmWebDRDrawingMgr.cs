@@ -194,13 +194,12 @@ namespace Briteza.Pdm.WebServiceMgr
 
 
         //获取后版本
-        public static IList<BritezaGraphNode> DrawingGetPostRev(long _lstDocRevID)
+        public static IList<BritezaGraphNode> DrawingGetPostRev(long _docRevID)
         {
             WebParamCreator webCreator = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webCreator.AddString("fun", "DrawingGetPostRev");
-            // The argument is a single id, not a list, and it goes out under "docid" like the
-            // other revision lookups.
-            webCreator.AddLong("docid", _lstDocRevID);
+            // The revision id goes out under "docid" like the other revision lookups.
+            webCreator.AddLong("docid", _docRevID);
             string json = webCreator.ToJson();
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll",
@@ -208,13 +207,13 @@ namespace Briteza.Pdm.WebServiceMgr
         }
 
         //获取所有迭代
-        public static IList<BritezaGraphNode> DrawingGetAllItr(long _lstDocRevID)
+        public static IList<BritezaGraphNode> DrawingGetAllItr(long _docRevID)
         {
             WebParamCreator webCreator = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webCreator.AddString("fun", "DrawingGetAllItr");
             // This is also a single id sent as "docid". The result lists the iterations as graph
             // nodes.
-            webCreator.AddLong("docid", _lstDocRevID);
+            webCreator.AddLong("docid", _docRevID);
             string json = webCreator.ToJson();
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll",
