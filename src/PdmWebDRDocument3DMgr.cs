@@ -58,15 +58,14 @@ namespace Briteza.Pdm.WebServiceMgr
 			return AppInvoke.Instance.POSTMiddleModel<BritezaGraph>("Briteza.Web.Pdm.dll", "Briteza.Web.Pdm.Invoke", "DrawingAndDocument", strParam);
 		}
 		/// <summary>
-		/// The parameter is named _lstCutDoc but is sent as a reference-paste list. No source
-		/// parent is passed.
+		/// No source parent is passed.
 		/// </summary>
-		public static BritezaGraph Document3DPaste_Reference(IList<BritezaObject> _lstCutDoc , BritezaObject _objTargetParent)
+		public static BritezaGraph Document3DPaste_Reference(IList<BritezaObject> _lstRefDoc , BritezaObject _objTargetParent)
 		{
 			WebParamCreator objWebParamCreator = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
 			objWebParamCreator.AddString("fun", "Document3DPaste_Reference");
 			objWebParamCreator.AddSerializeableObject("objTargetParent",_objTargetParent);
-			objWebParamCreator.AddSerializeableObjectList<BritezaObject>("objDocs", _lstCutDoc);
+			objWebParamCreator.AddSerializeableObjectList<BritezaObject>("objDocs", _lstRefDoc);
 			var strParam = objWebParamCreator.ToJson();
 			return AppInvoke.Instance.POSTMiddleModel<BritezaGraph>("Briteza.Web.Pdm.dll", "Briteza.Web.Pdm.Invoke", "DrawingAndDocument", strParam);
 		}

@@ -81,12 +81,12 @@ namespace Briteza.Pdm.WebServiceMgr
         /// Unlike a cut, no source parent is sent. The documents stay where they are and are only
         /// referenced under the target.
         /// </summary>
-        public static BritezaGraph DocumentCappPaste_Reference(IList<BritezaObject> _lstCutDoc, BritezaObject _objTargetParent)
+        public static BritezaGraph DocumentCappPaste_Reference(IList<BritezaObject> _lstRefDoc, BritezaObject _objTargetParent)
         {
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappPaste_Reference");
             webParam.AddSerializeableObject("objTargetParent", _objTargetParent);
-            webParam.AddSerializeableObjectList("objDocs", _lstCutDoc);
+            webParam.AddSerializeableObjectList("objDocs", _lstRefDoc);
             string sParam1 = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaGraph>("Briteza.Web.Pdm.dll",

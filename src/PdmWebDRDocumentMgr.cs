@@ -134,10 +134,10 @@ namespace Briteza.Pdm.WebServiceMgr
         /// <summary>
         /// 文件贴引用至结构树下
         /// </summary>
-        /// <param name="_lstCutDoc"></param>
+        /// <param name="_lstRefDoc"></param>
         /// <param name="_objTargetParent"></param>
         /// <returns></returns>
-        public static BritezaGraph DocumentPaste_Reference(IList<BritezaObject> _lstCutDoc, BritezaObject _objTargetParent)
+        public static BritezaGraph DocumentPaste_Reference(IList<BritezaObject> _lstRefDoc, BritezaObject _objTargetParent)
         {
             // A reference paste sends no source parent, so it only adds links under the target and
             // leaves the documents where they were.
@@ -145,7 +145,7 @@ namespace Briteza.Pdm.WebServiceMgr
 
             WebParamCreator.AddString("fun", "DocumentPaste_Reference");
             WebParamCreator.AddSerializeableObject("objTargetParent", _objTargetParent);
-            WebParamCreator.AddSerializeableObjectList<BritezaObject>("objDocs", _lstCutDoc);
+            WebParamCreator.AddSerializeableObjectList<BritezaObject>("objDocs", _lstRefDoc);
 
             String strParam = WebParamCreator.ToJson();
 

@@ -70,14 +70,14 @@ namespace Briteza.Pdm.WebServiceMgr
         }
 
         //粘贴文件
-        public static BritezaGraph DrawingPaste_Reference(IList<BritezaObject> _lstCutDoc, BritezaObject _objTargetParent)
+        public static BritezaGraph DrawingPaste_Reference(IList<BritezaObject> _lstRefDoc, BritezaObject _objTargetParent)
         {
             WebParamCreator webCreator = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webCreator.AddString("fun", "DrawingPaste_Reference");
             // Unlike the cut variant, no source parent is sent. Only the drawings and the target
             // travel, so the call carries no information about where the originals sit.
             webCreator.AddSerializeableObject("objTargetParent", _objTargetParent);
-            webCreator.AddSerializeableObjectList<BritezaObject>("objDocs", _lstCutDoc);
+            webCreator.AddSerializeableObjectList<BritezaObject>("objDocs", _lstRefDoc);
             string json = webCreator.ToJson();
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaGraph>("Briteza.Web.Pdm.dll",
