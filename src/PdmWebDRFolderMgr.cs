@@ -173,13 +173,13 @@ namespace Briteza.Pdm.WebServiceMgr
         /// <summary>
         /// The id passed in is sent under the key folderId.
         /// </summary>
-        public static IList<BritezaGraphNode> FolderGetLocation(long _docid)
+        public static IList<BritezaGraphNode> FolderGetLocation(long _folderID)
         {
             WebParamCreator creator = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
 
             creator.AddString("fun","FolderGetLocation");
 
-            creator.AddLong("folderId", _docid);
+            creator.AddLong("folderId", _folderID);
 
             string strParam = creator.ToJson(false);
 
