@@ -29,14 +29,14 @@ namespace Briteza.Pdm.WebServiceMgr
             webParam.AddBool("isAllLevel", _bAllLevel);
             // ToJson(false) is used in every method here, so all requests share one serialization
             // form.
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             // The first three arguments select the server assembly, type and entry point. They are
             // the same in every method, so only "fun" and the payload tell the calls apart.
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -69,12 +69,12 @@ namespace Briteza.Pdm.WebServiceMgr
             webParam.AddSerializeableObject("objParent", _objSrcParent);
             webParam.AddSerializeableObjectList("objDocs", _lstCutDoc);
             webParam.AddSerializeableObject("objTargetParent", _objTargetParent);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaGraph>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -87,12 +87,12 @@ namespace Briteza.Pdm.WebServiceMgr
             webParam.AddString("fun", "DocumentCappPaste_Reference");
             webParam.AddSerializeableObject("objTargetParent", _objTargetParent);
             webParam.AddSerializeableObjectList("objDocs", _lstRefDoc);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaGraph>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -105,12 +105,12 @@ namespace Briteza.Pdm.WebServiceMgr
             webParam.AddString("fun", "DocumentCappPaste_Copy");
             webParam.AddSerializeableObjectList("objDocs", _lstCopyDoc);
             webParam.AddSerializeableObject("objTargetParent", _objTargetParent);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaGraph>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -122,12 +122,12 @@ namespace Briteza.Pdm.WebServiceMgr
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappReload");
             webParam.AddLongList("docIDs", _lstDocIDs);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaObject>>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -140,12 +140,12 @@ namespace Briteza.Pdm.WebServiceMgr
             webParam.AddString("fun", "DocumentCappGetLocation");
             webParam.AddLong("docid", _docid);
             webParam.AddBool("onlycurrent", _bOnlyCurrent);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -157,12 +157,12 @@ namespace Briteza.Pdm.WebServiceMgr
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappGetReferenceInFolder");
             webParam.AddSerializeableObject("doc", _doc);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -174,12 +174,12 @@ namespace Briteza.Pdm.WebServiceMgr
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappGetReferenceInProduct");
             webParam.AddSerializeableObject("doc", _doc);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         public static BritezaObject DocumentCappGetCurRev(long _docRevID)
@@ -189,12 +189,12 @@ namespace Briteza.Pdm.WebServiceMgr
             // The revision id goes out under the key "docid", not "revid", so the server reads it
             // as a document id. Keep this key as it is unless the server function changes with it.
             webParam.AddLong("docid", _docRevID);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaObject>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
 
@@ -203,12 +203,12 @@ namespace Briteza.Pdm.WebServiceMgr
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappGetPrevRev");
             webParam.AddLong("docid", _docRevID);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         public static BritezaObject DocumentCappGetLastRev(long _docRevID)
@@ -216,12 +216,12 @@ namespace Briteza.Pdm.WebServiceMgr
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappGetLastRev");
             webParam.AddLong("docid", _docRevID);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaObject>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
 
         }
 
@@ -231,12 +231,12 @@ namespace Briteza.Pdm.WebServiceMgr
             webParam.AddString("fun", "DocumentCappGetPostRev");
             // The revision id is sent under "docid", the same key the other revision lookups use.
             webParam.AddLong("docid", _docRevID);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         public static IList<BritezaGraphNode> DocumentCappGetAllItr(long _docRevID)
@@ -245,12 +245,12 @@ namespace Briteza.Pdm.WebServiceMgr
             webParam.AddString("fun", "DocumentCappGetAllItr");
             // Like the other revision queries, this one sends the revision id as "docid".
             webParam.AddLong("docid", _docRevID);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<BritezaGraphNode>>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
         /// <summary>
         /// The parent id and type are sent as separate scalar values beside the serialized
@@ -286,12 +286,12 @@ namespace Briteza.Pdm.WebServiceMgr
             webParam.AddLong("docID", _docid);
             webParam.AddLong("oriFolderID", _oriFolderID);
             webParam.AddLong("tarFolderID", _tarFolderID);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             SingletonBase<AppInvoke>.Instance.VoidPOSTMiddleModel("Briteza.Web.Pdm.dll",
                                                                        "Briteza.Web.Pdm.Invoke",
                                                                        "DrawingAndDocument",
-                                                                       sParam1);
+                                                                       strParam);
         }
 
         /// <summary>
@@ -302,12 +302,12 @@ namespace Briteza.Pdm.WebServiceMgr
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappGetCurrentItr");
             webParam.AddLong("docid", _docId);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaGraphNode>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -319,12 +319,12 @@ namespace Briteza.Pdm.WebServiceMgr
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappSetCurRev");
             webParam.AddLong("revid", _revId);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaGraphNode>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -337,12 +337,12 @@ namespace Briteza.Pdm.WebServiceMgr
             webParam.AddString("fun", "DocumentCappSetCurItr");
             webParam.AddLong("revid", _revId);
             webParam.AddLong("itrid", _itrId);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaGraphNode>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -355,12 +355,12 @@ namespace Briteza.Pdm.WebServiceMgr
             webParam.AddString("fun", "DocumentCappDeleteItr");
             webParam.AddLong("revid", _revId);
             webParam.AddLong("itrid", _itrId);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaGraphNode>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -371,12 +371,12 @@ namespace Briteza.Pdm.WebServiceMgr
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappDeleteRev");
             webParam.AddLong("revid", _revId);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<BritezaGraphNode>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         public static IList<bool> DocumentCappCheckView(IList<BritezaObject> _lstDocumentCapp)
@@ -384,7 +384,7 @@ namespace Briteza.Pdm.WebServiceMgr
             WebParamCreator webParam = new WebParamCreator(BritezaBaseLoginInfo.m_objCurUseRole);
             webParam.AddString("fun", "DocumentCappCheckView");
             webParam.AddSerializeableObjectList("lstDocumentCapp", _lstDocumentCapp);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             // The reply is read as a list of bools, one value per returned element. The request
             // carries only the document list, so the current role set in the constructor is the
@@ -392,7 +392,7 @@ namespace Briteza.Pdm.WebServiceMgr
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<bool>>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         public static IList<IList<BritezaGraphNode>> DocumentCappGetReferenceInfo(long _lDocID)
@@ -402,14 +402,14 @@ namespace Briteza.Pdm.WebServiceMgr
             // The key is "docID" here as well, not "docid". Copying a key from a neighbouring
             // method would send a name this server function does not read.
             webParam.AddLong("docID", _lDocID);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             // The reply is read as a list of lists of graph nodes, so the server returns the
             // references as several groups rather than one flat list.
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<IList<BritezaGraphNode>>>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
 
         /// <summary>
@@ -438,14 +438,14 @@ namespace Briteza.Pdm.WebServiceMgr
             // The flag is always sent, even when it is false, so the server never has to supply
             // its own default for a missing key.
             webParam.AddBool("bIsOriginal", _bIsOriginal);
-            string sParam1 = webParam.ToJson(false);
+            string strParam = webParam.ToJson(false);
 
             // The reply is deserialized straight into an int, so the server must answer with a
             // bare number for this function.
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<int>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
-                                                                   sParam1);
+                                                                   strParam);
         }
     }
 }
