@@ -387,8 +387,8 @@ namespace Briteza.Pdm.WebServiceMgr
             string strParam = webParam.ToJson(false);
 
             // The reply is read as a list of bools, one value per returned element. The request
-            // carries only the document list, so the current role set in the constructor is the
-            // only user context the server gets.
+            // carries only the document list, so the current login role is the only user context
+            // the server gets.
             return SingletonBase<AppInvoke>.Instance.POSTMiddleModel<IList<bool>>("Briteza.Web.Pdm.dll",
                                                                    "Briteza.Web.Pdm.Invoke",
                                                                    "DrawingAndDocument",
