@@ -1,5 +1,5 @@
 // Part of the plain stand-in for the product's middle tier (see Program.cs): one request, read as
-// its snapshot, its parent(s) and its objects (see the generic rule in STANDIN.md).
+// its snapshot, its parent(s) and its objects (see the generic rule in Rules.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
